@@ -1,4 +1,3 @@
-using AndroidUnityPluginOA;
 using LitJson;
 using System;
 using System.Collections;
@@ -713,6 +712,7 @@ namespace ET
             EventMsgMgr.RegisterEvent(MessageDefine.SendTime, SendTimeCallBack);
             EventMsgMgr.RegisterEvent(MessageDefine.InsertGuangGaoEcpm, InsertGuangGaoEcpmCallBack);
             EventMsgMgr.RegisterEvent(MessageDefine.SetHongBao, SetHongBaoCallBack);
+            EventMsgMgr.RegisterEvent(MessageDefine.GetValue, TiXianPanel.TiXianGetValueCallBack);
         }
 
 
@@ -1007,6 +1007,7 @@ namespace ET
             EventMsgMgr.RemoveEvent(MessageDefine.SendTime, SendTimeCallBack);
             EventMsgMgr.RemoveEvent(MessageDefine.InsertGuangGaoEcpm, InsertGuangGaoEcpmCallBack);
             EventMsgMgr.RemoveEvent(MessageDefine.SetHongBao, SetHongBaoCallBack);
+            EventMsgMgr.RemoveEvent(MessageDefine.GetValue, TiXianPanel.TiXianGetValueCallBack);
         }
 
         void OnDestroy()

@@ -489,7 +489,7 @@ namespace ET
         }
 
 
-        private void TiXianGetValueCallBack(object[] objs)
+        public static void TiXianGetValueCallBack(object[] objs)
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
@@ -530,8 +530,8 @@ namespace ET
 
 
         /// <summary>
-        /// Result of a trial-reward payout. Both success and failure set txState 1 and type 2
-        /// before the result panel opens; only the message differs.
+        /// Result of a trial-reward payout. Success sets txState 1 and failure 2, both with type 2,
+        /// before the result panel opens.
         /// </summary>
         private void MissionCashCallBack(object[] objs)
         {
@@ -557,7 +557,7 @@ namespace ET
                 String errmsg = JsonOperation.GetJsonData(msg, "errmsg");
                 this.msg = errmsg;
 
-                txState = 1;
+                txState = 2;
                 type = 2;
                 this.transform.Find("Panel/TiXianApplyPanel").gameObject.SetActive(true);
             }

@@ -232,6 +232,7 @@ namespace ET
 
         public void SetProgressBar(float f, float t = 0.5f)
         {
+            d = DOTween.To(() => value, x => value = x, f, t);
         }
         #endregion
         #region //按钮回调
