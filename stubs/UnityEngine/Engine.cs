@@ -46,7 +46,7 @@ namespace UnityEngine
                 {
                     if (root.activeSelf)
                     {
-                        root.UpdateTree();
+                        root.Visit(mb => mb.Tick(), true);
                     }
                 }
                 foreach (Routine r in routines.ToArray())

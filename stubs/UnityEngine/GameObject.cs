@@ -17,7 +17,7 @@ namespace UnityEngine
         {
             GameObject go = (GameObject)obj;
             go.SetActive(false);
-            go.DestroyTree();
+            go.Visit(mb => mb.Destroyed(), false);
             if (go.transform.parent == null)
             {
                 GameObject.roots.Remove(go);
@@ -78,75 +78,32 @@ namespace UnityEngine
             }
             if (value)
             {
-                Activate();
+                Visit(mb => mb.Enable(), true);
             }
             else
             {
-                Deactivate();
+                Visit(mb => mb.Disable(), false);
             }
         }
 
-        // Parents before children; a script may hide a node while this runs.
-        private void Activate()
+        /// <summary>
+        /// Runs the action on each script of this node, then of its children, parents first;
+        /// activeOnly skips what is hidden when it is reached, as a script may hide a node meanwhile.
+        /// </summary>
+        internal void Visit(Action<MonoBehaviour> action, bool activeOnly)
         {
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour mb && activeInHierarchy)
+                if (c is MonoBehaviour mb && (!activeOnly || activeInHierarchy))
                 {
-                    mb.Enable();
+                    action(mb);
                 }
             }
             foreach (Transform child in transform.children.ToArray())
             {
-                if (child.gameObject.activeInHierarchy)
+                if (!activeOnly || child.gameObject.activeInHierarchy)
                 {
-                    child.gameObject.Activate();
-                }
-            }
-        }
-
-        private void Deactivate()
-        {
-            foreach (Component c in components.ToArray())
-            {
-                (c as MonoBehaviour)?.Disable();
-            }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                if (child.gameObject.activeSelf)
-                {
-                    child.gameObject.Deactivate();
-                }
-            }
-        }
-
-        internal void DestroyTree()
-        {
-            foreach (Component c in components.ToArray())
-            {
-                (c as MonoBehaviour)?.Destroyed();
-            }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                child.gameObject.DestroyTree();
-            }
-        }
-
-        // Start, then Update, for each script of each active node, parents first.
-        internal void UpdateTree()
-        {
-            foreach (Component c in components.ToArray())
-            {
-                if (c is MonoBehaviour mb && activeInHierarchy)
-                {
-                    mb.Tick();
-                }
-            }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                if (child.gameObject.activeInHierarchy)
-                {
-                    child.gameObject.UpdateTree();
+                    child.gameObject.Visit(action, activeOnly);
                 }
             }
         }
