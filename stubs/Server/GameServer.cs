@@ -10,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Threading;
 using Stubs;
@@ -31,6 +32,8 @@ namespace GameServerStub
             public DateTime videoDay;
             public int videos;
         }
+
+        private static readonly JsonSerializerOptions Readable = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, User> users = new Dictionary<string, User>();
@@ -104,8 +107,7 @@ namespace GameServerStub
                 }
                 if (reply != null)
                 {
-                    string json = JsonSerializer.Serialize(reply);
-                    Console.WriteLine("[Server] " + name + " -> " + json);
+                    string json = JsonSerializer.Serialize(reply, Readable);
                     body = Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new Dictionary<string, string> { { "param", Encrypt(json) } }));
                 }
             }
