@@ -136,11 +136,7 @@ namespace UnityEngine
         public static float time => (float)Engine.now;
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -150,8 +146,8 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation : YieldInstruction
+    /// <summary>A request that is done; the coroutine that yields it goes on next frame.</summary>
+    public class AsyncOperation
     {
-        public bool isDone => true;
     }
 }
