@@ -27,8 +27,9 @@ namespace Example
             Hide(ui, "UILoginPanel/XieYiPanel");
             Hide(ui, "UILoginPanel/YinSiPanel");
 
-            Hide(ui, "UIMainPanel").AddComponent<UIMainPanel>();
-            ui.Find("UIMainPanel").gameObject.AddComponent<SetAnchor>();
+            GameObject main = Hide(ui, "UIMainPanel");
+            main.AddComponent<UIMainPanel>();
+            main.AddComponent<SetAnchor>();
             Hide(ui, "UIMainPanel/TiXianPanel").AddComponent<TiXianPanel>();
             Hide(ui, "UIMainPanel/TiXianPanel/Panel/TiXianApplyPanel").AddComponent<TiXianShengQingPanel>();
             Hide(ui, "UIMainPanel/TiXianPanel/Panel/TiXianRecordPanel");

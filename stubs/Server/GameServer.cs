@@ -113,7 +113,10 @@ namespace GameServerStub
             }
             if (body == null)
             {
-                context.Response.StatusCode = context.Response.StatusCode == 200 ? 404 : context.Response.StatusCode;
+                if (context.Response.StatusCode == 200)
+                {
+                    context.Response.StatusCode = 404;
+                }
                 body = new byte[0];
             }
             context.Response.ContentType = type;

@@ -37,9 +37,10 @@ namespace UnityEngine
             Stopwatch clock = Stopwatch.StartNew();
             for (int i = 1; i <= (int)Math.Round(seconds * 60); i++)
             {
-                if (realTime && clock.Elapsed.TotalSeconds < i / 60.0)
+                TimeSpan ahead = TimeSpan.FromSeconds(i / 60.0) - clock.Elapsed;
+                if (realTime && ahead > TimeSpan.Zero)
                 {
-                    Thread.Sleep(TimeSpan.FromSeconds(i / 60.0) - clock.Elapsed);
+                    Thread.Sleep(ahead);
                 }
                 frame++;
                 foreach (GameObject root in GameObject.roots.ToArray())
