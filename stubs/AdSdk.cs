@@ -1,8 +1,10 @@
 // Stand-in for the ad SDK (ByteDance.Union): it is not rebuilt. Every dispatched name is printed
-// "[Ad] name"; a reward video loads at once and is shown when asked; toasts are printed and kept.
-// The SDK's own reward callback, where the post-ad report chain starts, is not rebuilt.
+// "[Ad] name"; a reward video loads at once and is shown when asked, and counts as watched at once:
+// like the Android activity stand-in, it tells "UI Root" as the video starts and as it ends with its
+// reward, with an ecpm it draws. Toasts are printed and kept.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace ByteDance.Union
 {
@@ -19,6 +21,7 @@ namespace ByteDance.Union
         public int isLoading;
         public static bool rewardVideoAdLoadSuccess;
         public static int request_server_count;
+        private readonly System.Random random = new System.Random();
 
         public void FunctionDispatch(string name)
         {
@@ -27,11 +30,15 @@ namespace ByteDance.Union
             {
                 rewardVideoAdLoadSuccess = true;
                 isLoading = 2;
+                request_server_count++;
             }
             else if (name == "reward_show" && rewardVideoAdLoadSuccess)
             {
                 rewardVideoAdLoadSuccess = false;
                 isLoading = 0;
+                GameObject root = GameObject.Find("UI Root");
+                root.SendMessage("RewardVideoStartCallBack", "");
+                root.SendMessage("RewardVideoEndCallBack", random.Next(100, 3000).ToString());
             }
         }
     }

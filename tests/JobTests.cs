@@ -287,7 +287,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AndroidLoadsTheAdWithTheKeyThenShowsIt()
+        public void AndroidShowsTheLoadedAdAndPaysThroughTheReportChain()
         {
             Application.platform = RuntimePlatform.Android;
             LogIn();
@@ -298,15 +298,25 @@ namespace Tests
             Assert.NotEqual("", VideoInfo.key);
             Assert.True(ABURewardVideoAd.isReady());
             Tap("TanCuanPanel/Panel3/TiXianBtn");
-            Assert.False(ABURewardVideoAd.isReady());
             Assert.Contains("[Ad] reward_show", output.ToString());
+            int fen = int.Parse(Text("TanCuanPanel/Panel3/Label").TrimStart('+'));
+            Assert.Equal((1 + fen / 100m).ToString("0.00", CultureInfo.InvariantCulture), GlobalOperate.GetCoinData2());
+            Assert.True(Shown("TanCuanPanel/Panel3/ShouXiaPanel"));
+            Tap("TanCuanPanel/Panel3/ShouXiaPanel/TiXianBtn");
 
-            Tap("TanCuanPanel/Panel3/TiXianBtn");
-            Assert.True(Shown("TanCuanPanel/AdWaitPanel"));
-            Assert.Equal("广告加载中，等待10秒", Text("TanCuanPanel/AdWaitPanel/Label"));
-            Engine.Run(1);
-            Assert.False(Shown("TanCuanPanel/AdWaitPanel"));
-            Assert.False(ABURewardVideoAd.isReady());
+            TanCuanPanel.tanCuanScript.ShowPanelByLingQu5();
+            Tap("TanCuanPanel/Panel5/TiXianBtn");
+            Assert.InRange(int.Parse(Text("TanCuanPanel/Panel5/Label").TrimStart('+')), 10, 99);
+            Assert.Equal("4", Text("UIMainPanel/Info/Pow/Label"));
+            Tap("TanCuanPanel/Panel5/ShouXiaPanel/TiXianBtn");
+
+            Tap("UIMainPanel/Info/Money/TiXianBtn");
+            Tap(TiXian + "Panel1/TiXianBtn1");
+            Tap(Result + "JiXuBtn");
+            Tap(TiXian + "Panel1/TiXianBtn1");
+            Tap(TiXian + "Panel1/TiXianBtn1");
+            Assert.True(Shown(Result + "Msg1"));
+            Assert.Equal("恭喜提现成功！", Text(Result + "Msg1"));
         }
 
         [Fact]

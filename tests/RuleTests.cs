@@ -33,6 +33,23 @@ namespace Tests
         }
 
         [Fact]
+        public void AndroidWaitsForAVideoStillLoadingThenPaysIt()
+        {
+            Application.platform = RuntimePlatform.Android;
+            LogIn();
+            Tap("UIMainPanel/HbList/QiPao1/QiPao/HongBaoBtn");
+            VideoInfo.key = "cached";
+
+            Tap("TanCuanPanel/Panel3/TiXianBtn");
+            Assert.True(Shown("TanCuanPanel/AdWaitPanel"));
+            Assert.Equal("广告加载中，等待10秒", Text("TanCuanPanel/AdWaitPanel/Label"));
+            Engine.Run(1);
+
+            Assert.False(Shown("TanCuanPanel/AdWaitPanel"));
+            Assert.True(Shown("TanCuanPanel/Panel3/ShouXiaPanel"));
+        }
+
+        [Fact]
         public void WithdrawalCooldownLastsFifteenSeconds()
         {
             VideoInfo.SetTiXianTime();

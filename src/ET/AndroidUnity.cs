@@ -66,6 +66,27 @@ namespace ET
         }
 
         /// <summary>
+        /// 激励视频开始回调，广告SDK调用
+        /// </summary>
+        public void RewardVideoStartCallBack(string msg)
+        {
+            VideoInfo.SetTimerStart();
+            VideoInfo.show_stime = GlobalOperate.GetTimeStampLong();
+        }
+
+        /// <summary>
+        /// 激励视频播放完成回调，广告SDK调用，上报ecpm
+        /// </summary>
+        public void RewardVideoEndCallBack(string ecpm)
+        {
+            VideoInfo.show_etime = GlobalOperate.GetTimeStampLong();
+            VideoInfo.timer_end = VideoInfo.show_etime;
+            VideoInfo.SetTimerEnd();
+            VideoInfo.ecpm = ecpm;
+            RequestServer("addPreEcpm", MessageDefine.AddPreEcpm, "ecpm=" + ecpm + "&video_point=" + VideoInfo.video_point, true);
+        }
+
+        /// <summary>
         /// Sends jwt, then parm, to serverUrl + serverName; the reply comes as the msgDefine event.
         /// </summary>
         public void RequestServer(string serverName, string msgDefine, string parm, bool isPost)
