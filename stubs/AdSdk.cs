@@ -21,7 +21,6 @@ namespace ByteDance.Union
         public int isLoading;
         public static bool rewardVideoAdLoadSuccess;
         public static int request_server_count;
-        private readonly System.Random random = new System.Random();
 
         public void FunctionDispatch(string name)
         {
@@ -38,7 +37,7 @@ namespace ByteDance.Union
                 isLoading = 0;
                 GameObject root = GameObject.Find("UI Root");
                 root.SendMessage("RewardVideoStartCallBack", "");
-                root.SendMessage("RewardVideoEndCallBack", random.Next(100, 3000).ToString());
+                root.SendMessage("RewardVideoEndCallBack", UnityEngine.Random.Range(100, 3000).ToString());
             }
         }
     }
