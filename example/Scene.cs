@@ -33,6 +33,14 @@ namespace Example
             Hide(ui, "UIMainPanel/TiXianPanel").AddComponent<TiXianPanel>();
             Hide(ui, "UIMainPanel/TiXianPanel/Panel/TiXianApplyPanel").AddComponent<TiXianShengQingPanel>();
             Hide(ui, "UIMainPanel/TiXianPanel/Panel/TiXianRecordPanel");
+            for (int i = 1; i < 13; i++)
+            {
+                for (int group = 1; group <= 2; group++)
+                {
+                    string toggle = "UIMainPanel/TiXianPanel/Panel/Group" + group + "/Scroll View/Grid/_item" + i + "/Toggle";
+                    ui.Find(toggle).gameObject.AddComponent<UIToggle>().group = group;
+                }
+            }
             Hide(ui, "UIMainPanel/XianShiPanel").AddComponent<XianShiPanel>();
             Hide(ui, "UIMainPanel/InfoPanel");
 
@@ -65,8 +73,8 @@ namespace Example
         }
 
         /// <summary>
-        /// A tap on a shown node: a toggle flips, then the node's onClick and button run; then one
-        /// second of frames.
+        /// A tap on a shown node: a toggle flips (one of a group turns on), then the node's onClick
+        /// and button run; then one second of frames.
         /// </summary>
         public static void Tap(string path)
         {
@@ -81,7 +89,7 @@ namespace Example
                 {
                     if (go.TryGetComponent(out UIToggle toggle))
                     {
-                        toggle.value = !toggle.value;
+                        toggle.value = toggle.group != 0 || !toggle.value;
                     }
                     if (go.TryGetComponent(out UIEventListener listener) && listener.onClick != null)
                     {

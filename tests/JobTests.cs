@@ -224,7 +224,6 @@ namespace Tests
             Assert.Equal("约2.70元", Text(TiXian + "Panel1/Money2"));
             Tap(Result + "JiXuBtn");
 
-            Tap(Item(2, 1) + "/Toggle");
             Tap(Item(2, 6) + "/Toggle");
             Tap(TiXian + "Panel1/TiXianBtn2");
 
@@ -276,7 +275,6 @@ namespace Tests
             Tap(Result + "CloseBtn");
             Assert.False(Shown(Result.TrimEnd('/')));
 
-            Tap(Item(2, 1) + "/Toggle");
             Tap(Item(2, 6) + "/Toggle");
             Tap(TiXian + "Panel1/TiXianBtn2");
             Assert.False(Shown(Result + "JiXuBtn"));

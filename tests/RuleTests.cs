@@ -62,6 +62,20 @@ namespace Tests
         }
 
         [Fact]
+        public void WithdrawalTakesTheOneAmountTapped()
+        {
+            LogIn();
+            Tap("UIMainPanel/Info/Money/TiXianBtn");
+            Tap(Item(1, 2) + "/Toggle");
+            Tap(TiXian + "Panel1/TiXianBtn1");
+
+            Assert.Equal("恭喜提现成功！", Text(Result + "Msg1"));
+            Assert.Equal("约0.00元", Text(TiXian + "Panel1/Money1"));
+            Assert.EndsWith("toggle=True", Scene.Show(Item(1, 2) + "/Toggle"));
+            Assert.EndsWith("toggle=False", Scene.Show(Item(1, 1) + "/Toggle"));
+        }
+
+        [Fact]
         public void ClickGateRefusesTapsWithinHalfASecond()
         {
             Launch();
