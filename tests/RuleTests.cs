@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using ByteDance.Union;
 using ET;
 using Example;
 using LitJson;
@@ -40,6 +42,17 @@ namespace Tests
             Tap("UIMainPanel/HbList/QiPao1/QiPao/HongBaoBtn");
             VideoInfo.key = "cached";
 
+            // A load already under way: a second tap restarts the one countdown.
+            Singeton<AdFunctionScript>.Instance.isLoading = 1;
+            Tap("TanCuanPanel/Panel3/TiXianBtn");
+            Tap("TanCuanPanel/Panel3/TiXianBtn");
+            Engine.Run(8.5f);
+            Assert.True(Shown("TanCuanPanel/AdWaitPanel"));
+            Assert.Equal("广告加载中，等待1秒", Text("TanCuanPanel/AdWaitPanel/Label"));
+            Engine.Run(1);
+            Assert.False(Shown("TanCuanPanel/AdWaitPanel"));
+
+            Singeton<AdFunctionScript>.Instance.isLoading = 0;
             Tap("TanCuanPanel/Panel3/TiXianBtn");
             Assert.True(Shown("TanCuanPanel/AdWaitPanel"));
             Assert.Equal("广告加载中，等待10秒", Text("TanCuanPanel/AdWaitPanel/Label"));
@@ -59,6 +72,16 @@ namespace Tests
             VideoInfo.tx_previous_time = Now - 15001;
             Assert.True(VideoInfo.GetTiXianCD());
             Assert.Equal(0, VideoInfo.GetTiXianWaitTime());
+        }
+
+        [Fact]
+        public void VideoTimeIsTheMillisecondsFromStartToEnd()
+        {
+            VideoInfo.timer_start = "1000";
+            VideoInfo.timer_end = "4000";
+            VideoInfo.SetTimerEnd();
+
+            Assert.Equal(3000, VideoInfo.video_time);
         }
 
         [Fact]
@@ -118,6 +141,22 @@ namespace Tests
             string jwt = System.Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(Encoding.UTF8.GetBytes(code)));
             Assert.Equal(jwt, JsonOperation.GetJsonDataForJwt(json, "jwt"));
             Assert.Equal("hello", Network.DecryptByAES(Network.EncryptByAES("hello")));
+
+            string key = "0123456789abcdef0123456789ABCDEF";
+            System.Environment.SetEnvironmentVariable("GAME_NET_K", key);
+            System.Environment.SetEnvironmentVariable("GAME_NET_V", key);
+            try
+            {
+                using Aes aes = Aes.Create();
+                aes.Key = Encoding.UTF8.GetBytes(key);
+                byte[] sample = aes.DecryptCbc(System.Convert.FromHexString(Network.EncryptByAES()), Encoding.UTF8.GetBytes(key.Substring(0, 16)));
+                Assert.StartsWith("pifuId=2&", Encoding.UTF8.GetString(sample));
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("GAME_NET_K", null);
+                System.Environment.SetEnvironmentVariable("GAME_NET_V", null);
+            }
         }
 
         [Fact]
@@ -131,7 +170,8 @@ namespace Tests
             List<Dictionary<string, string>> rows = JsonOperation.GetJsonDataForArray("{\"data\":[{\"id\":\"1\",\"$count\":\"2\"}]}", "data", new[] { "id", "$count" });
 
             Assert.Equal("2", rows[0]["count"]);
-            Assert.Throws<KeyNotFoundException>(() => JsonOperation.GetJsonDataForArray("{\"data\":[{\"id\":\"1\"}]}", "data", new[] { "id", "$count" }));
+            rows = JsonOperation.GetJsonDataForArray("{\"data\":[{\"id\":\"1\"}]}", "data", new[] { "id", "$count" });
+            Assert.Equal(new[] { "id" }, rows[0].Keys);
         }
 
         [Fact]

@@ -97,7 +97,7 @@ namespace ET
                 Dictionary<string, string> row = new Dictionary<string, string>();
                 for (var i = 0; i < colName.Length; i++)
                 {
-                    if (item[colName[i]] != null)
+                    if (item.ContainsKey(colName[i]) && item[colName[i]] != null)
                     {
                         row.Add(colName[i].Replace("$", ""), item[colName[i]].ToString());
                     }

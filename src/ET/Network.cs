@@ -100,11 +100,11 @@ namespace ET
             byte[] toEncryptArray = StrToHexByte(input);
 
             System.Security.Cryptography.RijndaelManaged rDel = new System.Security.Cryptography.RijndaelManaged();
+            rDel.KeySize = 256;
             rDel.Key = keyBytes;
             rDel.Mode = System.Security.Cryptography.CipherMode.CBC;
             rDel.IV = vecBytes;
             rDel.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
-            rDel.KeySize = 256;
             System.Security.Cryptography.ICryptoTransform cTransform = rDel.CreateDecryptor();
             byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
             Debug.Log(Encoding.UTF8.GetString(resultArray));
@@ -118,7 +118,7 @@ namespace ET
 
             string input = "pifuId=2&mobile_mft=HUAWEI&mobile_brand=HONOR&mobile_model=BKL-AL20&is_moni=0&oaid=77ccde7d-3633-7ef9-bbab-fb9f5af308329111&test=0&imei=234435&app_version=1.0.01&system_version=6.2&jwt=JWT_PLACEHOLDER&user_channel=juxiangwan2";
             var keyBytes = Encoding.UTF8.GetBytes(AndroidUnity.au.GetNetK().Substring(0, 32));
-            var vecBytes = Encoding.UTF8.GetBytes(AndroidUnity.au.GetNetV().Substring(0, 32));
+            var vecBytes = Encoding.UTF8.GetBytes(AndroidUnity.au.GetNetV().Substring(0, 16));
 
             using (AesCryptoServiceProvider aesProvider = new AesCryptoServiceProvider())
             {
@@ -127,9 +127,9 @@ namespace ET
                 //设置模式
                 aesProvider.Mode = CipherMode.CBC;
 
+                aesProvider.KeySize = 256;
                 aesProvider.Key = keyBytes;
                 aesProvider.IV = vecBytes;
-                aesProvider.KeySize = 256;
                 using (ICryptoTransform encryptTransform = aesProvider.CreateEncryptor(aesProvider.Key, aesProvider.IV))
                 {
                     //加密后的输出流

@@ -37,6 +37,8 @@ namespace ET
 
         public int index = -1;
         public int isJaShuJiaoShui = -1;
+        // The running wait countdown, so that a new one stops it first.
+        private IEnumerator adWaitEvent;
         private void Awake()
         {
             tanCuanScript = this;
@@ -627,8 +629,8 @@ namespace ET
 
         public void SetAdWaitEvent()
         {
-            StopCoroutine(tanCuanScript.AdWaitEvent());
-            StartCoroutine(tanCuanScript.AdWaitEvent());
+            if (adWaitEvent != null) StopCoroutine(adWaitEvent);
+            StartCoroutine(adWaitEvent = tanCuanScript.AdWaitEvent());
         }
         /// <summary>
         /// Starts the rewarded video for the current VideoInfo.videoPoint. isLoading is used as a
@@ -660,14 +662,14 @@ namespace ET
                         {
                             ByteDance.Union.Singeton<ByteDance.Union.AdFunctionScript>.Instance.isLoading = 1;
                             AndroidUnity.au.RequestServer("getValue", MessageDefine.GetValue, "", true);
-                            StopCoroutine(tanCuanScript.AdWaitEvent());
-                            StartCoroutine(tanCuanScript.AdWaitEvent());
+                            if (adWaitEvent != null) StopCoroutine(adWaitEvent);
+                            StartCoroutine(adWaitEvent = tanCuanScript.AdWaitEvent());
                         }
                         else if (ByteDance.Union.Singeton<ByteDance.Union.AdFunctionScript>.Instance.isLoading == 1)
                         {
                             Debug.Log("稍等，广告还没有加载完成");
-                            StopCoroutine(tanCuanScript.AdWaitEvent());
-                            StartCoroutine(tanCuanScript.AdWaitEvent());
+                            if (adWaitEvent != null) StopCoroutine(adWaitEvent);
+                            StartCoroutine(adWaitEvent = tanCuanScript.AdWaitEvent());
                         }
                         else
                         {
@@ -767,6 +769,7 @@ namespace ET
             else if (int.Parse(errcode) == 60001)
             {
                 AndroidUnity.au.MonitorRequest(msg, GlobalOperate.serverName + "β" + GlobalOperate.msgDefine + "β" + GlobalOperate.parmStr);
+                return;
             }
             else
             {
@@ -1080,7 +1083,7 @@ namespace ET
             {
                 string time = JsonOperation.GetJsonData(msg, "time");
                 GlobalOperate.SetUserData("guanggao_jiange_cd_t", time);
-                int ti = int.Parse(time);
+                int.TryParse(time, out int ti);
                 string errmsg = JsonOperation.GetJsonData(msg, "errmsg");
                 ByteDance.Union.ToastManager.Instance.ShowToast(errmsg);
             }

@@ -17,11 +17,9 @@ namespace ET
             adManager = this;
         }
 
-        // Start is called before the first frame update
-        void Start()
+        void OnEnable()
         {
-            // Registration happens in Start while removal happens in OnDisable, so after the
-            // object is disabled and enabled again the handlers are not registered again.
+            // Registered on each enable and removed in OnDisable.
             EventMsgMgr.RegisterEvent("ADInitSDK", ADInitSDKCallBack);
             EventMsgMgr.RegisterEvent("ADBanner", ADBannerCallBack);
             EventMsgMgr.RegisterEvent("ADInsteritial", ADInsteritialCallBack);

@@ -141,7 +141,6 @@ namespace ET
                 
             }
             video_time=time;
-            video_time<<=12;
         }
     }
 }
