@@ -662,14 +662,12 @@ namespace ET
                         {
                             ByteDance.Union.Singeton<ByteDance.Union.AdFunctionScript>.Instance.isLoading = 1;
                             AndroidUnity.au.RequestServer("getValue", MessageDefine.GetValue, "", true);
-                            if (adWaitEvent != null) StopCoroutine(adWaitEvent);
-                            StartCoroutine(adWaitEvent = tanCuanScript.AdWaitEvent());
+                            SetAdWaitEvent();
                         }
                         else if (ByteDance.Union.Singeton<ByteDance.Union.AdFunctionScript>.Instance.isLoading == 1)
                         {
                             Debug.Log("稍等，广告还没有加载完成");
-                            if (adWaitEvent != null) StopCoroutine(adWaitEvent);
-                            StartCoroutine(adWaitEvent = tanCuanScript.AdWaitEvent());
+                            SetAdWaitEvent();
                         }
                         else
                         {
