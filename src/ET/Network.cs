@@ -5,7 +5,6 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using ET;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -68,11 +67,10 @@ namespace ET
             var keyBytes = Encoding.UTF8.GetBytes(AndroidUnity.au.GetNetK());
             var vecBytes = Encoding.UTF8.GetBytes(AndroidUnity.au.GetNetV());
 
-            System.Security.Cryptography.Rijndael CreateAlgorithm = System.Security.Cryptography.Rijndael.Create();
 
 
             if (string.IsNullOrEmpty(input)) { return null; }
-            byte[] toEncryptArray = StrToHexByte(input);
+            byte[] encryptedArray = StrToHexByte(input);
 
             System.Security.Cryptography.RijndaelManaged rDel = new System.Security.Cryptography.RijndaelManaged();
             rDel.Key = keyBytes;
@@ -80,7 +78,7 @@ namespace ET
             rDel.IV = vecBytes;
             rDel.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
             System.Security.Cryptography.ICryptoTransform cTransform = rDel.CreateDecryptor();
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = cTransform.TransformFinalBlock(encryptedArray, 0, encryptedArray.Length);
             return Encoding.UTF8.GetString(resultArray);
         }
 
@@ -91,13 +89,12 @@ namespace ET
             var vecBytes = Encoding.UTF8.GetBytes(AndroidUnity.au.GetNetV());
 
 
-            System.Security.Cryptography.Rijndael CreateAlgorithm = System.Security.Cryptography.Rijndael.Create();
 
 
 
 
             if (string.IsNullOrEmpty(input)) { return null; }
-            byte[] toEncryptArray = StrToHexByte(input);
+            byte[] encryptedArray = StrToHexByte(input);
 
             System.Security.Cryptography.RijndaelManaged rDel = new System.Security.Cryptography.RijndaelManaged();
             rDel.KeySize = 256;
@@ -106,7 +103,7 @@ namespace ET
             rDel.IV = vecBytes;
             rDel.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
             System.Security.Cryptography.ICryptoTransform cTransform = rDel.CreateDecryptor();
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = cTransform.TransformFinalBlock(encryptedArray, 0, encryptedArray.Length);
             Debug.Log(Encoding.UTF8.GetString(resultArray));
             return Encoding.UTF8.GetString(resultArray);
         }
@@ -236,7 +233,7 @@ namespace ET
             Debug.Log(sbParm.ToString());
             string s =
                 EncryptByAES(sbParm.ToString());
-            Debug.Log("s--->"+s.ToString());
+            Debug.Log("s--->"+s);
             Debug.Log(url);
             WWWForm form = new WWWForm();
             form.AddField("a", 1);
@@ -293,15 +290,13 @@ namespace ET
         public static IEnumerator GetChanelInfo(string url,string Parm, params string[] p)
         {
             string msgName = "";
-            string itemStr = "";
             if (p.Length > 0)
             {
                 msgName = p[0];
             }
-            itemStr = Parm;
-            if (string.IsNullOrEmpty(itemStr))
+            if (string.IsNullOrEmpty(Parm))
             {
-                EventMsgMgr.SendEvent(msgName, "",p,itemStr);
+                EventMsgMgr.SendEvent(msgName, "",p,Parm);
             }
             else
             {
@@ -393,7 +388,6 @@ namespace ET
 
                     Debug.Log(webRequest.downloadHandler.text);
                 }
-                string res = webRequest.downloadHandler.text;
 
             }
 
