@@ -33,12 +33,11 @@ namespace ET
             JsonData p = JsonMapper.ToObject(strJson);
             try
             {
-                JsonData m = p["data"]["user"];
-                return m;
+                return p["data"]["user"];
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return null; ;
+                return null;
             }
             
            
@@ -54,7 +53,7 @@ namespace ET
             {
                 return p[key].ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return "-1";
             }
@@ -91,7 +90,7 @@ namespace ET
         public static List<Dictionary<string, string>> GetJsonDataForArray(string strJson,string key, string[] colName)
         {
 
-            List<Dictionary<string, string>> dic = new List<Dictionary<string, string>>();
+            List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
             foreach (JsonData item in JsonMapper.ToObject(strJson)[key])
             {
                 Dictionary<string, string> row = new Dictionary<string, string>();
@@ -102,10 +101,10 @@ namespace ET
                         row.Add(colName[i].Replace("$", ""), item[colName[i]].ToString());
                     }
                 }
-                dic.Add(row);
+                rows.Add(row);
             }
 
-            return dic;
+            return rows;
         }
 
 
@@ -117,10 +116,10 @@ namespace ET
             return JsonMapper.ToObject(strJson)["data"]["user"][key].ToString();
         }
 
-        public static string GetJsonData(LitJson.JsonData strJson, string key)
+        public static string GetJsonData(JsonData json, string key)
         {
 
-            return strJson[key].ToString();
+            return json[key].ToString();
         }
 
 
