@@ -110,27 +110,27 @@ namespace ET
             {
                 // Stamina and fruit are read as ints from strings; a non-numeric stored value
                 // throws here.
-                int num = int.Parse(PlayerPrefs.GetString("software_tili"));
-                if (num <= 0)
+                int tili = int.Parse(PlayerPrefs.GetString("software_tili"));
+                if (tili <= 0)
                 {
                     ToastManager.Instance.ShowToast("体力不足，请先获取体力。");
                 }
                 else
                 {
-                    num--;
-                    PlayerPrefs.SetString("software_tili", num.ToString());
+                    tili--;
+                    PlayerPrefs.SetString("software_tili", tili.ToString());
                     // Random.Range(int, int) excludes the upper bound, so each harvest adds 0 to
                     // 99 fruit. For example, stamina 5 becomes 4 and fruit 10 may become 57.
-                    int num2 = UnityEngine.Random.Range(0, 100);
+                    int gained = UnityEngine.Random.Range(0, 100);
 
                     if (string.IsNullOrEmpty(PlayerPrefs.GetString("software_fruit")))
                     {
                         PlayerPrefs.SetString("software_fruit", "0");
                     }
-                    int @int = int.Parse(PlayerPrefs.GetString("software_fruit"));
-                    @int += num2;
-                    PlayerPrefs.SetString("software_fruit", @int.ToString());
-                    ToastManager.Instance.ShowToast("获得了果实：" + num2 + "个");
+                    int fruit = int.Parse(PlayerPrefs.GetString("software_fruit"));
+                    fruit += gained;
+                    PlayerPrefs.SetString("software_fruit", fruit.ToString());
+                    ToastManager.Instance.ShowToast("获得了果实：" + gained + "个");
                     GlobalOperate.UIMainPanel.GetComponent<UIMainPanel>().SetUIInfoNoBanner();
 
                 }
@@ -345,8 +345,7 @@ namespace ET
                         }
                         else
                         {
-                            Texture InfoTexture = DownloadHandlerTexture.GetContent(uwr);
-                          this.info_Icon.mainTexture= InfoTexture;
+                          this.info_Icon.mainTexture= DownloadHandlerTexture.GetContent(uwr);
                         }
                        
                     }
@@ -378,8 +377,7 @@ namespace ET
                 // A new player starts with 5 stamina.
                 PlayerPrefs.SetString("software_tili", "5");
             }
-            string tili = PlayerPrefs.GetString("software_tili");
-            this.info_Pow.text = tili;
+            this.info_Pow.text = PlayerPrefs.GetString("software_tili");
         }
         /// <summary>
         /// Returns 0 when "shandian" is empty; any other non-numeric value throws.
