@@ -53,10 +53,10 @@ namespace ET
                 return;
             }
             base.gameObject.SetActive(false);
-            GameObject gameObject = base.transform.parent.Find("TiXianPanel").gameObject;
-            if (!gameObject.activeSelf)
+            GameObject tiXianPanel = base.transform.parent.Find("TiXianPanel").gameObject;
+            if (!tiXianPanel.activeSelf)
             {
-                gameObject.gameObject.SetActive(true);
+                tiXianPanel.SetActive(true);
             }
         }
 
@@ -129,21 +129,21 @@ namespace ET
         {
             string sData = objs[0] as string;
             Debug.Log(sData);
-            List<Dictionary<string, string>> jsonDataForArray = JsonOperation.GetJsonDataForArray(sData, "mission", new string[] { "id", "icon", "name", "desc", "amount", "type", "link", "channel_id", "createtime" });
-            string jsonData = JsonOperation.GetJsonData(sData, "balance");
-            string jsonData2 = JsonOperation.GetJsonData(sData, "msg");
+            List<Dictionary<string, string>> missions = JsonOperation.GetJsonDataForArray(sData, "mission", new string[] { "id", "icon", "name", "desc", "amount", "type", "link", "channel_id", "createtime" });
+            string balance = JsonOperation.GetJsonData(sData, "balance");
+            string missionMsg = JsonOperation.GetJsonData(sData, "msg");
             Debug.Log("获取到试玩任务数据1");
-            Debug.Log(jsonData);
-            Debug.Log(jsonDataForArray.Count.ToString() + "个");
+            Debug.Log(balance);
+            Debug.Log(missions.Count.ToString() + "个");
             Debug.Log("获取到试玩任务数据2");
-            this.money.text = jsonData.ToString();
+            this.money.text = balance;
             // Fills as many slots as there are missions and hides the rest. An empty list hides
             // all ten.
             for (int i = 0; i < this.goList.Count; i++)
             {
-                if (i < jsonDataForArray.Count)
+                if (i < missions.Count)
                 {
-                    this.goList[i].GetComponent<ZhuanQianTask>().SetDicInfo(jsonDataForArray[i], jsonData2);
+                    this.goList[i].GetComponent<ZhuanQianTask>().SetDicInfo(missions[i], missionMsg);
                     this.goList[i].SetActive(true);
                 }
                 else
