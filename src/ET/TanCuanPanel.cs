@@ -109,7 +109,7 @@ namespace ET
             for (int i = 1; i <= 10; i++)
             {
                 yield return new WaitForSeconds(1);
-                countDown = baseTime - i * 1;
+                countDown = baseTime - i;
                 if (countDown > 0)
                 {
                     label.text = "广告加载中，等待" + (int)countDown + "秒";
@@ -386,16 +386,14 @@ namespace ET
             // SetGuangGaoCD gives the cooldown in seconds, while the timestamp and
             // show_etime_point are in milliseconds, hence the factor of 1000.
             long baseTime = GlobalOperate.instance.SetGuangGaoCD();
-            long ct = 0;
             long nowTime = long.Parse(GlobalOperate.GetTimeStampLong());
-            ct = baseTime;
             // Worked example: cooldown 30, last ad ended at 1,000,000 and now is 1,020,000. Then
             // time = 1,020,000 - 1,030,000 = -10,000, so the cooldown is still running and the
             // toast says 10 seconds.
-            long time = nowTime - (VideoInfo.show_etime_point + ct * 1000);
+            long time = nowTime - (VideoInfo.show_etime_point + baseTime * 1000);
             Debug.Log("MainListItemId.REWARD_SHOW----:" + baseTime);
             Debug.Log("MainListItemId.REWARD_SHOW----:" + VideoInfo.show_etime_point);
-            Debug.Log("MainListItemId.REWARD_SHOW----:" + ct);
+            Debug.Log("MainListItemId.REWARD_SHOW----:" + baseTime);
             Debug.Log("MainListItemId.REWARD_SHOW----:" + time);
             // Exactly at the end of the cooldown, time is 0 and the click is still refused for
             // that moment.
@@ -724,7 +722,7 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("ClearanceCallBack:" + msg.ToString());
+            Debug.Log("ClearanceCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             if (int.Parse(errcode) == 0)
@@ -752,7 +750,7 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("InsertGuangGaoEcpmCallBack:" + msg.ToString());
+            Debug.Log("InsertGuangGaoEcpmCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             //体力变化
@@ -824,7 +822,7 @@ namespace ET
 
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("InsertGuangGaoEcpmCallBack:" + msg.ToString());
+            Debug.Log("InsertGuangGaoEcpmCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             if (int.Parse(errcode) == 0)
@@ -846,10 +844,8 @@ namespace ET
                 if (VideoInfo.GetVideoPoint() == 0)
                 {
                     //领取红包
-                    string id = JsonOperation.GetJsonData(msg, "id");
-                    string low_point = JsonOperation.GetJsonData(msg, "is_low");
-                    VideoInfo.hongBaoId = id;
-                    VideoInfo.is_low = low_point;
+                    VideoInfo.hongBaoId = JsonOperation.GetJsonData(msg, "id");
+                    VideoInfo.is_low = JsonOperation.GetJsonData(msg, "is_low");
                     Debug.Log("上报信息：" + "id=" + VideoInfo.hongBaoId + "&aid=" + VideoInfo.aid + "&qid=" + VideoInfo.qid);
                     //体力变化
                     GlobalOperate.SetTiLiByPoint();
@@ -864,10 +860,8 @@ namespace ET
                 else if (VideoInfo.GetVideoPoint() == 2)
                 {
                     //领取红包
-                    string id = JsonOperation.GetJsonData(msg, "id");
-                    string low_point = JsonOperation.GetJsonData(msg, "is_low");
-                    VideoInfo.hongBaoId = id;
-                    VideoInfo.is_low = low_point;
+                    VideoInfo.hongBaoId = JsonOperation.GetJsonData(msg, "id");
+                    VideoInfo.is_low = JsonOperation.GetJsonData(msg, "is_low");
                     Debug.Log("上报信息：" + "id=" + VideoInfo.hongBaoId + "&aid=" + VideoInfo.aid + "&qid=" + VideoInfo.qid);
                     //体力变化
                     GlobalOperate.SetTiLiByPoint();
@@ -906,7 +900,7 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("SendTimeCallBack:" + msg.ToString());
+            Debug.Log("SendTimeCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             if (int.Parse(errcode) == 0)
@@ -958,7 +952,7 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("AddPreEcpmCallBack:" + msg.ToString());
+            Debug.Log("AddPreEcpmCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             if (int.Parse(errcode) == 0)
@@ -1020,7 +1014,7 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("GiveWeathRedPacketCallBack:" + msg.ToString());
+            Debug.Log("GiveWeathRedPacketCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             if (int.Parse(errcode) == 0)
@@ -1065,7 +1059,7 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            Debug.Log("CheckVideoCountCallBack:" + msg.ToString());
+            Debug.Log("CheckVideoCountCallBack:" + msg);
             string errcode = JsonOperation.GetJsonData(msg, "errcode");
             Debug.Log(errcode);
             if (int.Parse(errcode) == 0)
@@ -1081,7 +1075,6 @@ namespace ET
             {
                 string time = JsonOperation.GetJsonData(msg, "time");
                 GlobalOperate.SetUserData("guanggao_jiange_cd_t", time);
-                int.TryParse(time, out int ti);
                 string errmsg = JsonOperation.GetJsonData(msg, "errmsg");
                 ByteDance.Union.ToastManager.Instance.ShowToast(errmsg);
             }
