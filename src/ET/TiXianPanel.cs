@@ -383,18 +383,18 @@ namespace ET
 
             Debug.Log(msg);
             Debug.Log("TiXianCheckVideoCountCallBack:" + msg);
-            string errcode1 = JsonOperation.GetJsonData(msg, "errcode");
-            Debug.Log(errcode1);
+            string errcode = JsonOperation.GetJsonData(msg, "errcode");
+            Debug.Log(errcode);
             // GetJsonData's result goes straight into int.Parse, so a reply without errcode throws
             // here.
-            if (int.Parse(errcode1) == 0)
+            if (int.Parse(errcode) == 0)
             {
                 GlobalOperate.SetUserData("guanggao_jiange_cd_t", "0");
                 ShowRewardNormalV();
 
 
             }
-            else if (int.Parse(errcode1) == 60001)
+            else if (int.Parse(errcode) == 60001)
             {
                 AndroidUnity.au.MonitorRequest(msg,
                     GlobalOperate.serverName + "β" + GlobalOperate.msgDefine + "β" + GlobalOperate.parmStr);
@@ -494,9 +494,9 @@ namespace ET
             string msg = objs[0] as string;
             Debug.Log(msg);
             Debug.Log("GetValueCallBack:" + msg);
-            string errcode1 = JsonOperation.GetJsonData(msg, "errcode");
-            Debug.Log(errcode1);
-            if (int.Parse(errcode1) == 0)
+            string errcode = JsonOperation.GetJsonData(msg, "errcode");
+            Debug.Log(errcode);
+            if (int.Parse(errcode) == 0)
             {
                 Debug.Log("拿到了广告的key");
                 string key = JsonOperation.GetJsonData(msg, "key");
@@ -513,7 +513,7 @@ namespace ET
                 }
                 Debug.Log("初始化激励视频2");
             }
-            else if (int.Parse(errcode1) == 60001)
+            else if (int.Parse(errcode) == 60001)
             {
                 AndroidUnity.au.MonitorRequest(msg,
                     GlobalOperate.serverName + "β" + GlobalOperate.msgDefine + "β" + GlobalOperate.parmStr);
@@ -537,8 +537,8 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            string errcode1 = JsonOperation.GetJsonData(msg, "errcode");
-            if (int.Parse(errcode1) == 0)
+            string errcode = JsonOperation.GetJsonData(msg, "errcode");
+            if (int.Parse(errcode) == 0)
             {
                 string balance = JsonOperation.GetJsonData(msg, "balance");
                 SetCashShiWan(balance);
@@ -547,7 +547,7 @@ namespace ET
                 type = 2;
                 this.transform.Find("Panel/TiXianApplyPanel").gameObject.SetActive(true);
             }
-            else if (int.Parse(errcode1) == 60001)
+            else if (int.Parse(errcode) == 60001)
             {
                 AndroidUnity.au.MonitorRequest(msg,
                     GlobalOperate.serverName + "β" + GlobalOperate.msgDefine + "β" + GlobalOperate.parmStr);
@@ -572,11 +572,10 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            string errcode1 = JsonOperation.GetJsonData(msg, "errcode");
-            if (int.Parse(errcode1) == 0)
+            string errcode = JsonOperation.GetJsonData(msg, "errcode");
+            if (int.Parse(errcode) == 0)
             {
-                string tixian_num1 = JsonOperation.GetJsonData(msg, "tixian_num");
-                tixian_num = float.Parse(tixian_num1);
+                tixian_num = float.Parse(JsonOperation.GetJsonData(msg, "tixian_num"));
                 // Video state is cleared on success and on failure alike, so a new payout needs a
                 // new video.
                 VideoInfo.SetClear();
@@ -592,7 +591,7 @@ namespace ET
 
 
             }
-            else if (int.Parse(errcode1) == 60001)
+            else if (int.Parse(errcode) == 60001)
             {
                 AndroidUnity.au.MonitorRequest(msg,
                     GlobalOperate.serverName + "β" + GlobalOperate.msgDefine + "β" + GlobalOperate.parmStr);
@@ -622,12 +621,12 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            string errcode1 = JsonOperation.GetJsonData(msg, "errcode");
-            if (int.Parse(errcode1) == 0)
+            string errcode = JsonOperation.GetJsonData(msg, "errcode");
+            if (int.Parse(errcode) == 0)
             {
                 RequestTiXian();
             }
-            else if (int.Parse(errcode1) == 60001)
+            else if (int.Parse(errcode) == 60001)
             {
                 AndroidUnity.au.MonitorRequest(msg,
                     GlobalOperate.serverName + "β" + GlobalOperate.msgDefine + "β" + GlobalOperate.parmStr);
@@ -716,15 +715,15 @@ namespace ET
         {
             string msg = objs[0] as string;
             Debug.Log(msg);
-            // Despite its name, errcode holds the trial balance. "-1" is shown as "0".
-            string errcode = JsonOperation.GetJsonData(msg, "balance");
-            if (errcode == "-1")
+            // The trial balance. "-1" is shown as "0".
+            string balance = JsonOperation.GetJsonData(msg, "balance");
+            if (balance == "-1")
             {
                 this.myMoney2.text = "0";
             }
             else
             {
-                this.myMoney2.text = errcode;
+                this.myMoney2.text = balance;
             }
         }
 
@@ -744,9 +743,8 @@ namespace ET
             {
                 List<Dictionary<string, string>> dc = JsonOperation.GetJsonDataForArray(msg, "data",
                     new string[] { "id", "price", "$count", "limit" });
-                List<Dictionary<string, string>> dcType1 = JsonOperation.GetJsonDataForArray(msg,"tx_type",
+                dcType = JsonOperation.GetJsonDataForArray(msg,"tx_type",
                     new string[] { "id" });
-                dcType = dcType1;
                 tixian_num = float.Parse(tixian_num2);
 
                 string[] _keys2 = new string[] { "id", "price", "count", "limit" };
@@ -848,12 +846,9 @@ namespace ET
             // example, a 30 s cooldown, with the last ad ended at 100000 and the time now 120000,
             // gives leftTime = -10000 and shows "10秒".
             long guangGaoCd = GlobalOperate.instance.SetGuangGaoCD();
-            long targetTime = 0;
             long curTime = long.Parse(GlobalOperate.GetTimeStampLong());
 
-            targetTime = guangGaoCd;
-
-            long leftTime = curTime - (VideoInfo.show_etime_point + targetTime * 1000);
+            long leftTime = curTime - (VideoInfo.show_etime_point + guangGaoCd * 1000);
 
             if (leftTime > 0)
             {
