@@ -48,7 +48,7 @@ namespace ET
         public GameObject xieYiDialog;
 
         #endregion
-        private DG.Tweening.Core.TweenerCore<float, float, DG.Tweening.Plugins.Options.FloatOptions> d;
+        private DG.Tweening.Core.TweenerCore<float, float, DG.Tweening.Plugins.Options.FloatOptions> progressTween;
 
         private void Awake()
         {
@@ -230,9 +230,9 @@ namespace ET
 
         }
 
-        public void SetProgressBar(float f, float t = 0.5f)
+        public void SetProgressBar(float target, float duration = 0.5f)
         {
-            d = DOTween.To(() => value, x => value = x, f, t);
+            progressTween = DOTween.To(() => value, x => value = x, target, duration);
         }
         #endregion
         #region //按钮回调
@@ -352,7 +352,6 @@ namespace ET
             // stored consent in SetXieYiDialog and by AgreeeOnClick.
             if (XieYiCheck.value)
             {
-                var ptf = Application.platform;
                 // The mask goes up before the Android call so the login button is hidden and
                 // cannot be tapped again while the login is in flight; SetMaskUI(true) also resets
                 // the bar to 0.
