@@ -112,7 +112,7 @@ namespace ET
         /// <summary>
         /// 广告冷却时间，秒
         /// </summary>
-        public long SetGuangGaoCD()
+        public long GetGuangGaoCD()
         {
             string cd = GetUserData("guanggao_jiange_cd_t");
             if (string.IsNullOrEmpty(cd))

@@ -383,9 +383,9 @@ namespace ET
         }
         public bool CheckCD()
         {
-            // SetGuangGaoCD gives the cooldown in seconds, while the timestamp and
+            // GetGuangGaoCD gives the cooldown in seconds, while the timestamp and
             // show_etime_point are in milliseconds, hence the factor of 1000.
-            long baseTime = GlobalOperate.instance.SetGuangGaoCD();
+            long baseTime = GlobalOperate.instance.GetGuangGaoCD();
             long nowTime = long.Parse(GlobalOperate.GetTimeStampLong());
             // Worked example: cooldown 30, last ad ended at 1,000,000 and now is 1,020,000. Then
             // time = 1,020,000 - 1,030,000 = -10,000, so the cooldown is still running and the

@@ -845,7 +845,7 @@ namespace ET
             // The ad cooldown in seconds is compared with show_etime_point in milliseconds. For
             // example, a 30 s cooldown, with the last ad ended at 100000 and the time now 120000,
             // gives leftTime = -10000 and shows "10秒".
-            long guangGaoCd = GlobalOperate.instance.SetGuangGaoCD();
+            long guangGaoCd = GlobalOperate.instance.GetGuangGaoCD();
             long curTime = long.Parse(GlobalOperate.GetTimeStampLong());
 
             long leftTime = curTime - (VideoInfo.show_etime_point + guangGaoCd * 1000);
