@@ -36,13 +36,13 @@ public class SetAnchor : MonoBehaviour
         Debug.Log(SetSceneSize.d_s_w);
         Debug.Log(SetSceneSize.d_s_h);
 
-        float lianghhongBgY;
+        float infoY;
         // Height is the tighter fit here. height/2 * 1334/height is always 667, so these positions
         // are constant in this branch.
         if (SetSceneSize.s_h <= SetSceneSize.s_w)
         {
-            lianghhongBgY = ((SetSceneSize.height / 2f) * SetSceneSize.d_s_h);
-            infoGO.transform.localPosition = new Vector3(0, lianghhongBgY , 0);
+            infoY = ((SetSceneSize.height / 2f) * SetSceneSize.d_s_h);
+            infoGO.transform.localPosition = new Vector3(0, infoY , 0);
 
             flowerGO.transform.localPosition = new Vector3(0, -(SetSceneSize.height / 2f * SetSceneSize.d_s_h), 0);
             // The bubble list sits at 62.3% of the distance from centre to the top edge.
@@ -56,10 +56,10 @@ public class SetAnchor : MonoBehaviour
         {
             // For example, a 750x1624 screen gives 812 * 1.0 = 812: Info at 812, Flower at -812,
             // Operation at -552.
-            float f_min_width = SetSceneSize.height / 2f * SetSceneSize.d_s_w;
+            infoY = SetSceneSize.height / 2f * SetSceneSize.d_s_w;
             flowerGO.transform.localPosition = new Vector3(0, -(SetSceneSize.height / 2f * SetSceneSize.d_s_w), 0);
 
-            infoGO.transform.localPosition = new Vector3(0, f_min_width , 0);
+            infoGO.transform.localPosition = new Vector3(0, infoY , 0);
 
 
             qiPaoGO.transform.localPosition = new Vector3(0, ((SetSceneSize.height / 2f) * SetSceneSize.d_s_w) * 0.623f, 0);
