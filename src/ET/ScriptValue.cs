@@ -40,7 +40,7 @@ namespace ET
                 int surplusNum = int.Parse(this.dic["limit"]);
                 if (surplusNum == -1)
                 {
-                    base.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "fkgy_txjm_zsdhk"; ;
+                    base.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "fkgy_txjm_zsdhk";
                     base.transform.Find("Sprite/Label").GetComponent<UILabel>().text = "无限制";
                 }
                 else
