@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+    /// <summary>The rules, branches and error paths that those parts rest on.</summary>
     public class RuleTests : GameTest
     {
         private static long Now => long.Parse(GlobalOperate.GetTimeStampLong());

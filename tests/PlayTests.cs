@@ -9,8 +9,8 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>One short test a job, tapped through the game as a person would.</summary>
-    public class JobTests : GameTest
+    /// <summary>Each part of the game, tapped through as a person would.</summary>
+    public class PlayTests : GameTest
     {
         [Theory]
         [InlineData(750, 1624, 812f, -552f)]
