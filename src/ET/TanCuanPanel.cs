@@ -393,7 +393,6 @@ namespace ET
             long time = nowTime - (VideoInfo.show_etime_point + baseTime * 1000);
             Debug.Log("MainListItemId.REWARD_SHOW----:" + baseTime);
             Debug.Log("MainListItemId.REWARD_SHOW----:" + VideoInfo.show_etime_point);
-            Debug.Log("MainListItemId.REWARD_SHOW----:" + baseTime);
             Debug.Log("MainListItemId.REWARD_SHOW----:" + time);
             // Exactly at the end of the cooldown, time is 0 and the click is still refused for
             // that moment.
